@@ -40,7 +40,7 @@ public class gameHandler : MonoBehaviour {
     public int GameWinCoins = 200;
     public PlayerPositionHandler playerposHandler;
     private DamageManager DM;
-    private GameObject DialougePanel;
+    public GameObject DialougePanel;
     public Text LevelCompletCoinText;
     public Text LevelCompletDeerText;
     private Text DialogueText;

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks the player's jet.
+/// </summary>
+public class PlayerController : MonoBehaviour {
+}
