@@ -4,20 +4,20 @@ using UnityEngine;
 /// Hides its object once it has been active DelayTime seconds of game time since it was last enabled.
 /// </summary>
 public class AutoDisabler : MonoBehaviour {
-    public float DelayTime;
-    private float ActiveTime;
+	public float DelayTime;
+	private float ActiveTime;
 
-    void OnEnable()
-    {
-        ActiveTime = 0;
-    }
+	void OnEnable()
+	{
+		ActiveTime = 0;
+	}
 
-    void Update()
-    {
-        ActiveTime += Time.deltaTime;
-        if (ActiveTime >= DelayTime)
-        {
-            gameObject.SetActive(false);
-        }
-    }
+	void Update()
+	{
+		ActiveTime += Time.deltaTime;
+		if (ActiveTime >= DelayTime)
+		{
+			gameObject.SetActive(false);
+		}
+	}
 }
