@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;
@@ -29,11 +30,7 @@ namespace UnityEngine
 
 		public static Object FindObjectOfType(Type type)
 		{
-			foreach (var go in Engine.Objects)
-				if (go.activeInHierarchy)
-					foreach (var c in go.components)
-						if (type.IsInstanceOfType(c)) return c;
-			return null;
+			return Engine.Objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components).FirstOrDefault(type.IsInstanceOfType);
 		}
 
 		public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
@@ -71,7 +68,7 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component, new()
 		{
-			var c = new T { gameObject = this, name = name };
+			var c = new T { gameObject = this };
 			// Unity's serializer creates the UnityEvent fields.
 			foreach (var field in typeof(T).GetFields())
 				if (field.FieldType == typeof(UnityEvent)) field.SetValue(c, new UnityEvent());
@@ -81,17 +78,12 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : Component
 		{
-			foreach (var c in components)
-				if (c is T found) return found;
-			return null;
+			return components.OfType<T>().FirstOrDefault();
 		}
 
 		public T[] GetComponents<T>() where T : Component
 		{
-			var found = new List<T>();
-			foreach (var c in components)
-				if (c is T t) found.Add(t);
-			return found.ToArray();
+			return components.OfType<T>().ToArray();
 		}
 	}
 
@@ -161,10 +153,7 @@ namespace UnityEngine
 		public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
 	}
 
-	public struct Quaternion
-	{
-		public float x, y, z, w;
-	}
+	public struct Quaternion { }
 
 	public static class Mathf
 	{
@@ -249,7 +238,6 @@ namespace UnityEngine
 			else if (op != null && op.allowSceneActivation)
 			{
 				Load(op.scene);
-				op.progress = 1;
 				op.isDone = true;
 			}
 			foreach (var b in Live())
@@ -290,10 +278,7 @@ namespace UnityEngine
 
 		static List<MonoBehaviour> Live()
 		{
-			var live = new List<MonoBehaviour>();
-			foreach (var go in Objects.ToArray())
-				if (go.activeInHierarchy) live.AddRange(go.GetComponents<MonoBehaviour>());
-			return live;
+			return Objects.Where(go => go.activeInHierarchy).SelectMany(go => go.GetComponents<MonoBehaviour>()).ToList();
 		}
 	}
 }
