@@ -39,7 +39,6 @@ public static class Program {
 	static void Run(string command, string arg)
 	{
 		var game = GameManager.Instance;
-		var placer = (PlayerPositionHandler)Object.FindObjectOfType(typeof(PlayerPositionHandler));
 		if (command == "wait")
 		{
 			for (int i = 0; i < Math.Round(float.Parse(arg) / FrameTime); i++)
@@ -56,6 +55,7 @@ public static class Program {
 			game.Score += KillScore;
 			return;
 		}
+		var placer = (PlayerPositionHandler)Object.FindObjectOfType(typeof(PlayerPositionHandler));
 		if (command == "hit" && placer)
 		{
 			placer.playercontroler.GetComponent<DamageManager>().ApplyDamage(int.Parse(arg));

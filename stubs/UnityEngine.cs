@@ -241,8 +241,6 @@ namespace UnityEngine
 				op.isDone = true;
 			}
 			foreach (var b in Live())
-				if (!b.awake) b.Enable();
-			foreach (var b in Live())
 				if (!b.started)
 				{
 					b.started = true;
