@@ -137,7 +137,7 @@ public class gameHandler : MonoBehaviour {
         {
 		    GameTimer();
 	    }
-        LevelInfo1Text.text=(GameManager.Instance.EnemyDied + " / " + GameManager.Instance.TotalEnemyToKill).ToString();
+        LevelInfo1Text.text=GameManager.Instance.EnemyDied + " / " + GameManager.Instance.TotalEnemyToKill;
         PlayerHealthText.text =DM.HP.ToString()+"%";     
 
         SCoreText.text = GameManager.Instance.Score.ToString();        
@@ -334,13 +334,11 @@ public class gameHandler : MonoBehaviour {
 			Totalime-= Time.deltaTime;
 			Minutes = GetLeftMinutes ();
 			Seconds = GetLeftSeconds ();
-			string TotalTime = string.Format ("{0:D2}:{1:D2}", Minutes, Seconds);
-			TimeText.text = TotalTime;
+			TimeText.text = string.Format ("{0:D2}:{1:D2}", Minutes, Seconds);
 		} 
 		else 
 		{
-			string TotalTime = string.Format ("{0:D2}:{1:D2}","00","00");
-			TimeText.text = TotalTime;
+			TimeText.text = string.Format ("{0:D2}:{1:D2}","00","00");
 			if (!isComleted)
 			{               
                 Invoke("CallLevelFailDelay", GameFailDelay);
